@@ -40,5 +40,5 @@ public abstract class SceneTest : IDisposable
 
     protected static Vector3 At(string name) => Find(name).transform.position;
 
-    public void Dispose() => Console.SetOut(console);
+    public virtual void Dispose() => Console.SetOut(console);
 }
