@@ -23,7 +23,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
@@ -63,8 +62,6 @@ namespace UnityEngine
         }
 
         public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type));
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         private Component Attach(Component component)
         {
