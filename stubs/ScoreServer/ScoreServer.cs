@@ -82,15 +82,16 @@ public class ScoreServer
             await context.Response.WriteAsJsonAsync(new { error = "unauthorized" });
             return;
         }
+        object reply;
         lock (entries)
         {
             if (save)
             {
                 entries.Add((fields.GetValueOrDefault("name", ""), int.Parse(fields.GetValueOrDefault("score", "0")), fields.GetValueOrDefault("device_id", "")));
             }
+            reply = save ? new { result = "ok" }
+                : entries.OrderByDescending(e => e.score).Select(e => new { e.name, e.score, e.device_id }).ToArray();
         }
-        object reply = save ? new { result = "ok" }
-            : entries.OrderByDescending(e => e.score).Select(e => new { e.name, e.score, e.device_id }).ToArray();
         await context.Response.WriteAsJsonAsync(reply);
     }
 
