@@ -52,9 +52,9 @@ public class DigestAuthenticationClient: MonoBehaviour{
 			string[] items = setValueFindClient.Split( new char[] {','}); 
 			string myKey = string.Empty;
 			foreach (string item in items) {
-				// A value containing '=' splits into more than two parts and is ignored; keys are
+				// Splits at the first '=' only, so a value may end in base64 padding; keys are
 				// trimmed, values are not.
-				string [] items2 = item.Split(new char[] {'='});
+				string [] items2 = item.Split(new char[] {'='}, 2);
 				myKey  += items2[0];
 				if (items2.Length == 2){
 					switch(items2[0].Trim()){

@@ -28,7 +28,8 @@ public class MoveBg : MonoBehaviour {
         }                    
     }
     /// <summary>
-    /// Speed rises by 0.5 for each 100 points, starting at 5.0; a score of 250 gives 6.0.
+    /// Speed rises by 0.5 for each 100 points, starting at 5.0 and reaching 9.0 at 800; a score of
+    /// 250 gives 6.0.
     /// </summary>
     private void speedByScore(float fScore) {
         if (fScore < 100) {
@@ -45,7 +46,9 @@ public class MoveBg : MonoBehaviour {
             speed = 7.5f;
         } else if (fScore < 700) {
             speed = 8.0f;
-        } else if (fScore > 900) {
+        } else if (fScore < 800) {
+            speed = 8.5f;
+        } else {
             speed = 9.0f;
         }            
     }

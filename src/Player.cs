@@ -65,8 +65,8 @@ public class Player : MonoBehaviour
         }
         if (coll.gameObject.tag == "box")
         {
-            // The dead check stops a second hit from calling deadAction again.
-            if (!animator.GetCurrentAnimatorStateInfo(0).IsName(LBL_ANIMATION_DEAD))
+            // The death and dead-state checks stop a second hit from calling deadAction again.
+            if (!death && !animator.GetCurrentAnimatorStateInfo(0).IsName(LBL_ANIMATION_DEAD))
             {
                 death = true;
                 deadAction();

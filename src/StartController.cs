@@ -50,7 +50,7 @@ public class StartController : MonoBehaviour
     {
         Debug.Log("btnNoQuit");
         playAudio(clickAudio, 1);
-        showInfoQuit(0);
+        showInfoQuit(20);
         exit = false;
     }
 

@@ -14,7 +14,7 @@ public class DigestTests
     public void ChallengeIsParsedAndAnsweredWithTheDigestResponse()
     {
         var client = new DigestAuthenticationClient("user", "secret", "POST", "/api/rank");
-        client.setParaFindClient("Digest realm=\"game\", qop=\"auth\", nonce=\"abc123\", opaque=\"ff00\", extra=\"a=b\"");
+        client.setParaFindClient("Digest realm=\"game\", qop=\"auth\", nonce=\"abc123\", opaque=\"ff0=\", extra=\"a=b\"");
 
         var fields = client.getParaAuthentication().Substring("Digest ".Length).Split(", ")
             .Select(part => part.Split('=', 2)).ToDictionary(p => p[0], p => p[1]);
@@ -22,7 +22,7 @@ public class DigestTests
         Assert.Equal("game", fields["realm"]);
         Assert.Equal("auth", fields["qop"]);
         Assert.Equal("abc123", fields["nonce"]);
-        Assert.Equal("ff00", fields["opaque"]);
+        Assert.Equal("ff0=", fields["opaque"]);
         Assert.DoesNotContain("extra", fields.Keys);
         string expected = Md5(Md5("user:game:secret") + ":abc123:" + fields["nc"] + ":" + fields["cnonce"] + ":auth:" + Md5("POST:/api/rank"));
         Assert.Equal(expected, fields["response"]);

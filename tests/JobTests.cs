@@ -16,10 +16,12 @@ public class JobTests : SceneTest
         Assert.False(Admob.bannerView.showing);
         Do("key escape");
         Assert.Equal(0, At("canvasInfoExit").x);
+        Do("click btnNoQuit");
+        Assert.Equal(20, At("canvasInfoExit").x);
+        Do("key escape");
+        Assert.Equal(0, At("canvasInfoExit").x);
         Do("key escape");
         Assert.Equal(20, At("canvasInfoExit").x);
-        Do("click btnNoQuit");
-        Assert.Equal(0, At("canvasInfoExit").x);
         Do("click btnQuit");
         Assert.True(Engine.quit);
     }

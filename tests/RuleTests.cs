@@ -10,7 +10,7 @@ public class RuleTests : SceneTest
     {
         Load("play");
         Transform world = Find("World").transform;
-        foreach (var (score, speed) in new[] { (50, 5f), (150, 5.5f), (250, 6f), (650, 8f), (800, 8f), (950, 9f) })
+        foreach (var (score, speed) in new[] { (50, 5f), (150, 5.5f), (250, 6f), (650, 8f), (750, 8.5f), (950, 9f) })
         {
             world.position = new Vector3(-score / 2f, 0, 0);
             Do("wait 0.02");

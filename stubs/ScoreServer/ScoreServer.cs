@@ -25,7 +25,7 @@ public class ScoreServer
     public readonly List<(string name, int score, string device_id)> entries = new List<(string, int, string)>();
     private readonly string user;
     private readonly string password;
-    private readonly string nonce = RandomHex();
+    private readonly string nonce = Convert.ToBase64String(RandomNumberGenerator.GetBytes(16));
     private readonly string opaque = RandomHex();
     private WebApplication app;
 
