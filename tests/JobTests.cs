@@ -8,7 +8,7 @@ using Xunit;
 public class JobTests : SceneTest
 {
     [Fact]
-    public void J1_StartMenuShowsTheInterstitialAndTheExitPrompt()
+    public void StartMenuShowsTheInterstitialAndTheExitPrompt()
     {
         int shown = InterstitialAd.shown;
         Load("start");
@@ -27,7 +27,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J2_ButtonsAndBackNavigateBetweenScenes()
+    public void ButtonsAndBackNavigateBetweenScenes()
     {
         Load("start");
         Do("click btnPlay", "wait 1.4");
@@ -51,7 +51,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J3_SoundButtonsMuteAndUnmute()
+    public void SoundButtonsMuteAndUnmute()
     {
         Load("start");
         Assert.True(Find("btnSound").GetComponent<Image>().enabled);
@@ -74,7 +74,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J4_SwipesJumpAndSlideAndLandingRuns()
+    public void SwipesJumpAndSlideAndLandingRuns()
     {
         Load("play");
         Player player = Find("Player").GetComponent<Player>();
@@ -95,7 +95,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J5_WorldScrollsScoresAndRecyclesObstacles()
+    public void WorldScrollsScoresAndRecyclesObstacles()
     {
         Load("play");
         float worldX = At("World").x, cameraGap = At("Main Camera").x - At("Player").x;
@@ -120,7 +120,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J6_DeathAfterANewHighScoreAsksForTheName()
+    public void DeathAfterANewHighScoreAsksForTheName()
     {
         PlayerPrefs.SetString("name", "Ann");
         Load("play");
@@ -133,7 +133,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J7_PauseByButtonAndByBackKey()
+    public void PauseByButtonAndByBackKey()
     {
         Load("play");
         Do("click btnPause");
@@ -159,7 +159,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J11_ShareSendsOneTextIntentAtATime()
+    public void ShareSendsOneTextIntentAtATime()
     {
         Load("start");
         Find("StartController").GetComponent<Click>().btnShare();
@@ -173,7 +173,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J12_GameLinksOpenTheStore()
+    public void GameLinksOpenTheStore()
     {
         Load("start");
         Do("click btnGameBirdLink", "click btnGameMouseLink");
@@ -182,7 +182,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J13_ExitInfoPanelOpensAndCloses()
+    public void ExitInfoPanelOpensAndCloses()
     {
         Load("start");
         Do("click btnRemoveAds");
@@ -192,7 +192,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J14_BannerShowsInPlayOnlyAndEachSceneLoadsAnInterstitial()
+    public void BannerShowsInPlayOnlyAndEachSceneLoadsAnInterstitial()
     {
         Load("start");
         InterstitialAd startAd = Admob.interstitial;

@@ -39,7 +39,7 @@ public class RankingTests : SceneTest
     }
 
     [Fact]
-    public void J8_HighScoreIsSubmittedWithTheTypedOrADefaultName()
+    public void HighScoreIsSubmittedWithTheTypedOrADefaultName()
     {
         StartServer();
         Load("play");
@@ -55,7 +55,7 @@ public class RankingTests : SceneTest
     }
 
     [Fact]
-    public void J9_RankListsTheServerEntriesHighestFirst()
+    public void RankListsTheServerEntriesHighestFirst()
     {
         StartServer();
         server.entries.Add(("Bob", 30, "another device"));
@@ -74,7 +74,7 @@ public class RankingTests : SceneTest
     }
 
     [Fact]
-    public void J9_WithNoReplyRankShowsTheFallbackAfter12Seconds()
+    public void WithNoReplyRankShowsTheFallbackAfter12Seconds()
     {
         ProxyToFreePort();
         Load("rank");
@@ -86,7 +86,7 @@ public class RankingTests : SceneTest
     }
 
     [Fact]
-    public void J10_JsonRequestAnswersTheDigestChallenge()
+    public void JsonRequestAnswersTheDigestChallenge()
     {
         StartServer();
         Load("rank");
