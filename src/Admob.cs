@@ -27,7 +27,7 @@ public class Admob : MonoBehaviour
     {
         // Other code only sets a flag; the interstitial is shown from this Update on the next
         // frame, then the flag is cleared so it shows once.
-        if (isShowInter == true)
+        if (isShowInter)
         {
             showInterBanner();
             isShowInter = false;

@@ -49,8 +49,7 @@ public class Click : MonoBehaviour
         if (canvasBlack != null)
         {
             // The overlay is shown at y = 0 and hidden by moving it to y = 100.
-            var pos = new Vector3();
-            pos = canvasBlack.transform.position;
+            var pos = canvasBlack.transform.position;
             if (isShow)
             {
                 pos.y = 0f;
@@ -69,8 +68,7 @@ public class Click : MonoBehaviour
         Debug.Log("back");
         if (panelBtnPause != null)
         {
-            var pos = new Vector3();
-            pos = panelBtnPause.transform.position;
+            var pos = panelBtnPause.transform.position;
             if (isShow)
             {
                 // Showing puts the panel back where it started in Awake; hiding moves it to x =
@@ -98,8 +96,7 @@ public class Click : MonoBehaviour
         // throws.
         txt = GameObject.FindGameObjectWithTag("pointWhenDead").GetComponent<UnityEngine.UI.Text>();
         txt.text = score + string.Empty;
-        var pos = new Vector3();
-        pos = objGameObject.transform.position;
+        var pos = objGameObject.transform.position;
         pos.y = 0;
         objGameObject.transform.position = pos;
     }
@@ -190,8 +187,7 @@ public class Click : MonoBehaviour
 
     public void btnRemoveAds()
     {
-        Vector3 pos = new Vector3();
-        pos = canvasInfoExit.transform.position;
+        Vector3 pos = canvasInfoExit.transform.position;
         // Shows the exit info panel by moving it to x = 19; btnBack hides it again at x = 0.
         pos.x = 19f;
         canvasInfoExit.transform.position = pos;
@@ -199,8 +195,7 @@ public class Click : MonoBehaviour
 
     public void btnBack()
     {
-        Vector3 pos = new Vector3();
-        pos = canvasInfoExit.transform.position;
+        Vector3 pos = canvasInfoExit.transform.position;
         pos.x = 0f;
         canvasInfoExit.transform.position = pos;
     }

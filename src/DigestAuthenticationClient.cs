@@ -50,12 +50,10 @@ public class DigestAuthenticationClient: MonoBehaviour{
 		if(str.Length>7)
 		{	setValueFindClient = str.Substring(7).Replace("\"",string.Empty);
 			string[] items = setValueFindClient.Split( new char[] {','}); 
-			string myKey = string.Empty;
 			foreach (string item in items) {
 				// Splits at the first '=' only, so a value may end in base64 padding; keys are
 				// trimmed, values are not.
 				string [] items2 = item.Split(new char[] {'='}, 2);
-				myKey  += items2[0];
 				if (items2.Length == 2){
 					switch(items2[0].Trim()){
 					case "qop":qop = items2[1];break;
@@ -82,11 +80,11 @@ public class DigestAuthenticationClient: MonoBehaviour{
 		/// is MD5(method:uri).
 		/// </summary>
 		public string getResponse() {
-			string digestKey = "" + this.username + ":" + this.realm + ":" + this.pass;
+			string digestKey = this.username + ":" + this.realm + ":" + this.pass;
 			string HA1 = MD5Hex(digestKey);
 			string A2 = this.method + ":" + this.uri;
 			string HA2 = MD5Hex(A2);
-			string digestKey2 = "" + HA1 + ":" + this.nonce + ":" + DigestAuthenticationClient.nc + ":" + this.cnonce + ":" + this.qop + ":" + HA2 + "";
+			string digestKey2 = HA1 + ":" + this.nonce + ":" + DigestAuthenticationClient.nc + ":" + this.cnonce + ":" + this.qop + ":" + HA2;
 			return MD5Hex(digestKey2);
 		}
 	#endregion 

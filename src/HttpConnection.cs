@@ -19,12 +19,10 @@ public class HttpConnection {
 
     public IEnumerator sendRequest(string url, string requestMethod, Dictionary<string, string> postHeader, string jsonString)
     {
-        string baseURL = url;
-        
         UTF8Encoding encoding = new UTF8Encoding();
         // A non-null body makes WWW send a POST. A null jsonString makes GetBytes throw before any
         // request is made.
-        WWW request = new WWW(baseURL, encoding.GetBytes(jsonString), postHeader);
+        WWW request = new WWW(url, encoding.GetBytes(jsonString), postHeader);
         yield return request;
 
 
@@ -39,8 +37,7 @@ public class HttpConnection {
         response.body = json.ToString();
         // The header key must match the dictionary's key exactly.
         if(jsonHeader.HasField("WWW-AUTHENTICATE")){
-            string authenticate = jsonHeader["WWW-AUTHENTICATE"].ToString();
-            response.author = authenticate;
+            response.author = jsonHeader["WWW-AUTHENTICATE"].ToString();
         }
         Response = response;
 
@@ -65,8 +62,7 @@ public class HttpConnection {
 
         // This overload looks for a different header name than the JSON overload.
         if(jsonHeader.HasField("WWW-AUTHENTICATEAPI")){
-            string authenticate = jsonHeader["WWW-AUTHENTICATEAPI"].ToString();
-            response.author = authenticate;
+            response.author = jsonHeader["WWW-AUTHENTICATEAPI"].ToString();
         }
         Response = response;
 

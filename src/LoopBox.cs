@@ -29,8 +29,7 @@ public class LoopBox : MonoBehaviour
 
     private void moveGameObject(GameObject obj, float fFirstPoint, float fSecondPoint, float deltaX)
     {
-        Vector3 pos = new Vector3();
-        pos = obj.transform.position;
+        Vector3 pos = obj.transform.position;
         pos.x += deltaX;
         pos.y = fSecondPoint;
         // The int Random.Range(1, 3) gives only 1 or 2, so each height is picked half the time.
@@ -44,9 +43,8 @@ public class LoopBox : MonoBehaviour
     private void moveBG(GameObject obj, float deltaX)
     {
         Debug.Log("co vao");
-        Vector3 pos = new Vector3();
         RectTransform rectTransform = obj.GetComponent<RectTransform>();
-        pos = rectTransform.position;
+        Vector3 pos = rectTransform.position;
         Debug.Log("pos t 1 " + pos);
         pos.x += deltaX;
         Debug.Log("pos t 2 " + pos);

@@ -94,7 +94,7 @@ public class Player : MonoBehaviour
     {
         // Runs once per death. The death count is stored, so across sessions every third death
         // shows an interstitial if one is loaded.
-        if ((death && isDeathOne == false))
+        if (death && !isDeathOne)
         {
             int c = PlayerPrefs.GetInt("dead");
             c += 1;
@@ -179,8 +179,7 @@ public class Player : MonoBehaviour
     {
         playAudio(jumpAudio, 0.9F);
         animator.SetTrigger(LBL_ANIMATION_JUMP);
-        Vector3 pos = new Vector3();
-        pos = transform.position;
+        Vector3 pos = transform.position;
         // Sets the player to y = pY, makes the collider tall (0.79 x 1.53) and pushes upward with
         // force speedJump, 300 unless set in the Inspector.
         pos.y = pY;
@@ -199,8 +198,7 @@ public class Player : MonoBehaviour
     {
         playAudio(shrinkAudio, 1.5F);
         animator.SetTrigger(LBL_ANIMATION_SHRINK);
-        Vector3 pos = new Vector3();
-        pos = transform.position;
+        Vector3 pos = transform.position;
         // Lowers the player to y = pY1 and makes the collider flat (1.7 x 0.59), so it can pass
         // under high obstacles.
         pos.y = pY1;
@@ -213,8 +211,7 @@ public class Player : MonoBehaviour
     {
         playAudio(deadAudio, 1F);
         animator.SetTrigger(LBL_ANIMATION_DEAD);
-        Vector3 pos = new Vector3();
-        pos = transform.position;
+        Vector3 pos = transform.position;
         // The dead pose uses the same low height and flat collider as the slide.
         pos.y = pY1;
         transform.position = pos;

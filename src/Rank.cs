@@ -45,8 +45,7 @@ public class Rank : MonoBehaviour
         GameObject obj = GameObject.Find("loadingInRank");
         if (obj != null)
         {
-            Vector3 nextPosition = new Vector3();
-            nextPosition = obj.transform.position;
+            Vector3 nextPosition = obj.transform.position;
             // The spinner is hidden by moving it to x = -15 rather than deactivating it, so
             // GameObject.Find can still locate it.
             nextPosition.x = -15;
@@ -59,8 +58,7 @@ public class Rank : MonoBehaviour
         GameObject obj = GameObject.Find("canvasInfoLoadDataFalse");
         if (obj != null)
         {
-            Vector3 nextPosition = new Vector3();
-            nextPosition = obj.transform.position;
+            Vector3 nextPosition = obj.transform.position;
             // Moving the panel to x = 0 brings it on screen.
             nextPosition.x = 0;
             obj.transform.position = nextPosition;
@@ -89,12 +87,10 @@ public class Rank : MonoBehaviour
             GameObject obj = Resources.Load<GameObject>("prefabs/row");  
             if(obj != null){
                 for(int i = 0; i < lenght; i++){
-                    // These defaults are used only when a field is missing. stt is always
-                    // overwritten on the next line.
-                    string stt = "100";
+                    // These defaults are used only when a field is missing.
+                    string stt = (i+1).ToString();
                     string name = "default";
                     string score = "1000";
-                    stt = (i+1).ToString();
                     if (jsonObjectArray[i].HasField("name"))
                     {
                         // ToString returns JSON text with its quotes, and stripping them gives the
@@ -131,7 +127,7 @@ public class Rank : MonoBehaviour
     private void addRank(GameObject _obj,string _stt,string _name,string _score,bool _isDevice){
         try
         {
-            GameObject rank = (GameObject)Instantiate(_obj);
+            GameObject rank = Instantiate(_obj);
             // Scale is reset to one after reparenting, because changing the parent can alter the
             // row's scale.
             rank.transform.parent = this.transform;
