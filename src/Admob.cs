@@ -72,7 +72,7 @@ public class Admob : MonoBehaviour
             interstitial.Show();
         }
     }
-    public static void isShowInterBanner(bool isShow)
+    public static void setShowInterBanner(bool isShow)
     {
         isShowInter = isShow;
     }       

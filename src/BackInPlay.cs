@@ -37,11 +37,11 @@ public class BackInPlay : MonoBehaviour
         pos.x = _possitionX;
         objPanelInfo.transform.position = pos;
     }
-    private void playAudio(AudioClip audioClip, float longTime)
+    private void playAudio(AudioClip audioClip, float volumeScale)
     {
         if (PlayerPrefs.GetInt("sound") != 1)
         {
-            GetComponent<AudioSource>().PlayOneShot(audioClip, longTime);
+            GetComponent<AudioSource>().PlayOneShot(audioClip, volumeScale);
         }
     }
 }

@@ -330,11 +330,11 @@ public class Click : MonoBehaviour
         yield return new WaitForSeconds(second);
         showInfoDead(GameObject.Find("CanvasMenu"), PlayerPrefs.GetInt("score"));
     }
-    private void playAudio(AudioClip audioClip, float longTime)
+    private void playAudio(AudioClip audioClip, float volumeScale)
     {
         if (PlayerPrefs.GetInt("sound") != 1)
         {
-            GetComponent<AudioSource>().PlayOneShot(audioClip, longTime);
+            GetComponent<AudioSource>().PlayOneShot(audioClip, volumeScale);
         }
     }
 }

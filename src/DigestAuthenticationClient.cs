@@ -43,23 +43,23 @@ public class DigestAuthenticationClient: MonoBehaviour{
 		return str ;
 	}
 		
-	public void setParaFindClient(string str){
-		string setValueFindClient = str;
+	public void setChallenge(string str){
+		string challenge = str;
 		// Skips the 7-character "Digest " prefix before parsing; shorter input leaves every field
 		// unchanged.
 		if(str.Length>7)
-		{	setValueFindClient = str.Substring(7).Replace("\"",string.Empty);
-			string[] items = setValueFindClient.Split( new char[] {','}); 
+		{	challenge = str.Substring(7).Replace("\"",string.Empty);
+			string[] items = challenge.Split( new char[] {','}); 
 			foreach (string item in items) {
 				// Splits at the first '=' only, so a value may end in base64 padding; keys are
 				// trimmed, values are not.
-				string [] items2 = item.Split(new char[] {'='}, 2);
-				if (items2.Length == 2){
-					switch(items2[0].Trim()){
-					case "qop":qop = items2[1];break;
-					case "realm":realm = items2[1];break;
-					case "nonce":nonce = items2[1];break;
-					case "opaque":opaque = items2[1];break;
+				string [] keyValue = item.Split(new char[] {'='}, 2);
+				if (keyValue.Length == 2){
+					switch(keyValue[0].Trim()){
+					case "qop":qop = keyValue[1];break;
+					case "realm":realm = keyValue[1];break;
+					case "nonce":nonce = keyValue[1];break;
+					case "opaque":opaque = keyValue[1];break;
 						default:break;	
 					}
 				} 
@@ -67,12 +67,12 @@ public class DigestAuthenticationClient: MonoBehaviour{
 		}
 	}
 	#region Function MD5Hex,getResponse	
-		private string MD5Hex(string md5) {	
-			MD5 myHash = MD5.Create();
-			byte[] OutStr = myHash.ComputeHash(System.Text.Encoding.Default.GetBytes(md5));
+		private string MD5Hex(string text) {	
+			MD5 md5 = MD5.Create();
+			byte[] hash = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(text));
 			StringBuilder hexStr = new StringBuilder();
-			for (int i = 0; i < OutStr.Length; i++)
-				hexStr.Append(OutStr[i].ToString("x2"));
+			for (int i = 0; i < hash.Length; i++)
+				hexStr.Append(hash[i].ToString("x2"));
 			return hexStr.ToString();
 		}
 		/// <summary>
@@ -90,10 +90,10 @@ public class DigestAuthenticationClient: MonoBehaviour{
 	#endregion 
 	
 	/// <summary>
-	/// Call setParaFindClient first, or realm, nonce, qop and opaque go out empty; nc here matches
+	/// Call setChallenge first, or realm, nonce, qop and opaque go out empty; nc here matches
 	/// the value hashed in getResponse.
 	/// </summary>
-	public string getParaAuthentication(){
+	public string getAuthorization(){
 		string author = string.Empty;
 		author += "Digest";
 		author += " ";

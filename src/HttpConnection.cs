@@ -37,7 +37,7 @@ public class HttpConnection {
         response.body = json.ToString();
         // The header key must match the dictionary's key exactly.
         if(jsonHeader.HasField("WWW-AUTHENTICATE")){
-            response.author = jsonHeader["WWW-AUTHENTICATE"].ToString();
+            response.authenticate = jsonHeader["WWW-AUTHENTICATE"].ToString();
         }
         Response = response;
 
@@ -62,7 +62,7 @@ public class HttpConnection {
 
         // This overload looks for a different header name than the JSON overload.
         if(jsonHeader.HasField("WWW-AUTHENTICATEAPI")){
-            response.author = jsonHeader["WWW-AUTHENTICATEAPI"].ToString();
+            response.authenticate = jsonHeader["WWW-AUTHENTICATEAPI"].ToString();
         }
         Response = response;
 

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// author holds the WWW-Authenticate challenge; callers treat null as no challenge.
+/// authenticate holds the WWW-Authenticate challenge; callers treat null as no challenge.
 /// </summary>
 public class HttpResponse  {
-	public string author; 	//  = www-Authenticate
+	public string authenticate;
 	public string body;
 }

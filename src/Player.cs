@@ -219,11 +219,11 @@ public class Player : MonoBehaviour
         collider.size = new Vector2(1.7F, 0.59F);
 
     }
-    private void playAudio(AudioClip audioClip, float longTime)
+    private void playAudio(AudioClip audioClip, float volumeScale)
     {
         if (PlayerPrefs.GetInt("sound") != 1)
         {
-            audioSource.PlayOneShot(audioClip, longTime);
+            audioSource.PlayOneShot(audioClip, volumeScale);
         }
     }
 }

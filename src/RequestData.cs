@@ -37,14 +37,14 @@ public class RequestData : MonoBehaviour  {
 			while (!httpConnection.IsDone) { yield return null; }
 			
 			HttpResponse response = httpConnection.Response;
-			if(response.author != null && checkDigest(response.author))
+			if(response.authenticate != null && checkDigest(response.authenticate))
 			{
-				string digestAuthor = response.author.Trim ();
+				string digestChallenge = response.authenticate.Trim ();
 				 // The hashed uri is "/" + uri, so uri is passed without its leading slash.
 				 DigestAuthenticationClient da = new DigestAuthenticationClient(userName, pass, requestMethod, "/" + uri);
-				 da.setParaFindClient (digestAuthor);
+				 da.setChallenge (digestChallenge);
 
-				headerData.Add(auth,da.getParaAuthentication());
+				headerData.Add(auth,da.getAuthorization());
 				
 				httpConnection = new HttpConnection();
 				// this calls our HttpConnection coroutine function,
@@ -61,7 +61,7 @@ public class RequestData : MonoBehaviour  {
 				Debug.Log("false: ");
 			}
 			Debug.Log("body: "+ response.body);
-			Debug.Log("header: "+ response.author);
+			Debug.Log("header: "+ response.authenticate);
 
 		}
 
@@ -87,19 +87,19 @@ public class RequestData : MonoBehaviour  {
 		while (!httpConnection.IsDone) { yield return null; }
 		
 		HttpResponse response = httpConnection.Response;
-			Debug.Log("body author11111: "+ response.author);
+			Debug.Log("body author11111: "+ response.authenticate);
 	
-			if(response.author != null && checkDigest(response.author))
+			if(response.authenticate != null && checkDigest(response.authenticate))
 			{
 
-			string digestAuthor = response.author.Trim ();
+			string digestChallenge = response.authenticate.Trim ();
 
 			// Method is fixed to POST because both requests send a form, and the hash must use the
 			// same verb.
 			DigestAuthenticationClient da = new DigestAuthenticationClient(userName, pass, "POST", "/" + uri);
-			da.setParaFindClient (digestAuthor);
+			da.setChallenge (digestChallenge);
 
-			form.AddField (auth, da.getParaAuthentication());
+			form.AddField (auth, da.getAuthorization());
 		
 			httpConnection = new HttpConnection();
 			// this calls our HttpConnection coroutine function,

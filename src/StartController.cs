@@ -20,7 +20,7 @@ public class StartController : MonoBehaviour
     void Start()
     {
        
-        Admob.isShowInterBanner(true);
+        Admob.setShowInterBanner(true);
         Admob.hideBanner();
     }
     // Update is called once per frame
@@ -98,12 +98,12 @@ public class StartController : MonoBehaviour
 
     }
 
-    private void playAudio(AudioClip audioClip, float longTime)
+    private void playAudio(AudioClip audioClip, float volumeScale)
     {
         // A sound value of 1 means muted here, matching the buttons shown by SoundMute.
         if (PlayerPrefs.GetInt("sound") != 1)
         {
-            GetComponent<AudioSource>().PlayOneShot(audioClip, longTime);
+            GetComponent<AudioSource>().PlayOneShot(audioClip, volumeScale);
         }
     }
 }

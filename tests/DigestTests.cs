@@ -14,9 +14,9 @@ public class DigestTests
     public void ChallengeIsParsedAndAnsweredWithTheDigestResponse()
     {
         var client = new DigestAuthenticationClient("user", "secret", "POST", "/api/rank");
-        client.setParaFindClient("Digest realm=\"game\", qop=\"auth\", nonce=\"abc123\", opaque=\"ff0=\", extra=\"a=b\"");
+        client.setChallenge("Digest realm=\"game\", qop=\"auth\", nonce=\"abc123\", opaque=\"ff0=\", extra=\"a=b\"");
 
-        var fields = client.getParaAuthentication().Substring("Digest ".Length).Split(", ")
+        var fields = client.getAuthorization().Substring("Digest ".Length).Split(", ")
             .Select(part => part.Split('=', 2)).ToDictionary(p => p[0], p => p[1]);
 
         Assert.Equal("game", fields["realm"]);
